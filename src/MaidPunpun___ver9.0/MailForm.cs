@@ -226,8 +226,8 @@ namespace USE.MaidPunpun.Mail
                         if (iSetting == 0) { checkMail.Checked = Convert.ToBoolean(sTemp); }
                         if (iSetting == 1) { MailTb[0].Text = sTemp; }
                         if (iSetting == 2) { MailTb[2].Text = sTemp; }
-                        if (iSetting == 3) { LagBx[0].Text = sTemp; }
-                        if (iSetting == 4) { LagBx[1].Text = sTemp; }
+                        if (iSetting == 3) { LagBx[0].Value = Convert.ToInt32(sTemp); }
+                        if (iSetting == 4) { LagBx[1].Value = Convert.ToInt32(sTemp); }
                         if (iSetting == 5) { break; }
                         sTemp = "";
                         iSetting++;

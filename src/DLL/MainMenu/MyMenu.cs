@@ -89,6 +89,7 @@ namespace USE.MaidPunpun.MainForms
 
             miTool.MenuItems.Add(miBouyomi);
             miTool.MenuItems.Add(new MenuItem("-"));
+            miTool.MenuItems.Add(miMail);
             miTool.MenuItems.Add(miCustom);
             miTool.MenuItems.Add(miReset);
 
