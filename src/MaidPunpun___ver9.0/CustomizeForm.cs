@@ -192,6 +192,7 @@ namespace USE.MaidPunpun.CustomizeForms
                 {
                     Console.WriteLine(message.Message);
                     MessageBox.Show("エラーが発生しました。\n" + message.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    maidProfile.Load();//保存済みの設定に戻す
                 }
                 maidProfile.Save();
                 Close();
