@@ -28,7 +28,7 @@ namespace GET.Version
 				Location = new Point(90, 25),
 				Size = new Size(160, 40),
 				TextAlign = ContentAlignment.TopCenter, 
-				Text	= "Project " + ProductVersion + Environment.NewLine + Environment.NewLine + "Copyright (c) 2013 JALBEDEX."
+				Text	= "Project " + Application.ProductVersion + Environment.NewLine + Environment.NewLine + "Copyright (c) 2013 JALBEDEX."
 			};
 			okBt = new Button(){Text = "OK", DialogResult = DialogResult.OK, Location = new Point(100, 100)};
 			this.Controls.AddRange(new Control[]{okBt, lb});

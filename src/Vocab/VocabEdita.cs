@@ -23,8 +23,8 @@ namespace USE.MaidPunpun.Vocab
 			dgv = new DataGridView();
 			dgv.Dock = DockStyle.Fill;
 			dgv.AlternatingRowsDefaultCellStyle.BackColor = Color.LightGray;
-			dgv.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
 			dgv.ColumnCount = 3;
+			dgv.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
 			dgv.Columns[0].HeaderText = "優先順位";
 			dgv.Columns[1].HeaderText = "入力文字列";
 			dgv.Columns[2].HeaderText = "出力文字列";
