@@ -187,8 +187,8 @@ namespace USE.MaidPunpun.MainForms
 
         private void miExit_Click(object sender, EventArgs e)
         {
-            Application.Exit();
             MessageBox.Show(profile.MaidName + "：おやすみなさい(´･ωゞ)");
+            Application.Exit();
         }
 
         public bool GetbBouyomi()
