@@ -130,7 +130,6 @@ namespace USE.MaidPunpun.CustomizeForms
                 LagBx[i].Minimum = (decimal)0;
                 LagBx[i].Increment = (decimal)1;
                 LagBx[i].DecimalPlaces = 0;
-                LagBx[i].TextAlign = HorizontalAlignment.Right;
                 LagBx[i].Dock = DockStyle.Fill;
             }
 
