@@ -149,9 +149,9 @@ namespace USE.MaidPunpun.Mail
             {
                 LagBx[i] = new NumericUpDown();
                 LagBx[i].Minimum = (decimal)0;
-                LagBx[i].Value = (decimal)20;
                 LagBx[i].Increment = (decimal)1;
                 LagBx[i].DecimalPlaces = 0;
+                LagBx[i].Value = (decimal)20;
                 LagBx[i].Dock = DockStyle.Fill;
             }
             Tab2Lb[0].Parent = tlp[1];

@@ -199,21 +199,28 @@ namespace MaidPunpun.Tests
             MyMenu menu = (MyMenu)new MainForm().Menu;
             Assert.Contains(menu.miMail, menu.miTool.MenuItems.Cast<MenuItem>());
             Assert.Equal(Shortcut.CtrlShiftM, menu.miMail.Shortcut);
-            new MailForm().SaveConfig(true, "me@example.org", "you@example.org", 3, 7);
 
             OnDialog<MailForm>(f =>
             {
+                List<TextBox> tb = All<TextBox>(f).Where(t => t.Parent is TableLayoutPanel).ToList();
+                All<CheckBox>(f).Single().Checked = true;
+                tb[0].Text = "me@example.org";
+                tb[2].Text = "you@example.org";
                 List<NumericUpDown> lag = All<NumericUpDown>(f).ToList();
-                Assert.Equal(new decimal[] { 3, 7 }, lag.Select(n => n.Value));
-                Assert.Equal(new[] { "me@example.org", "", "you@example.org" }, All<TextBox>(f).Where(t => t.Parent is TableLayoutPanel).Select(t => t.Text));
-                Assert.True(All<CheckBox>(f).Single().Checked);
+                lag[0].Controls.OfType<TextBox>().Single().Text = "3";//入力欄に打ち込む
+                lag[1].Controls.OfType<TextBox>().Single().Text = "7";
                 Ok(f);
             });
             menu.miMail.PerformClick();
 
             MailForm again = new MailForm();
             Assert.StartsWith("True/me@example.org/you@example.org/3/7/", again.LoadConfig());
-            again.SaveConfig(false, "", "", 3, 7);
+            Assert.Equal(new decimal[] { 3, 7 }, All<NumericUpDown>(again).Select(n => n.Value));
+            again.Show();
+            Ok(again);
+            Assert.StartsWith("True/me@example.org/you@example.org/3/7/", new MailForm().LoadConfig());
+
+            new MailForm().SaveConfig(false, "", "", 3, 7);
             again = new MailForm();
             again.LoadConfig();
             Assert.All(All<TextBox>(again).Where(t => t.Parent is TableLayoutPanel), t => Assert.False(t.Enabled));
