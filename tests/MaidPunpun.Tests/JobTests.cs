@@ -122,7 +122,7 @@ namespace MaidPunpun.Tests
             Assert.Equal("めいど：どうも。", talk.CheckCmd("こんにちは"));
 
             Settings.Default.VocabDir = Path.Combine(dir, "none.vocab");
-            new MaidPunpunProfile();
+            new MaidPunpunProfile();//プロフィールを設定から読み直す
             talk.DefaultReadCsv();
             Assert.Equal(new[] { "おはよう", "にちは", "こんにちは" }, talk.GetCmd());
             Assert.Equal(new[] { "デフォルト", "こんにちは", "さようなら" }, new TalkConsole().GetCmd());
