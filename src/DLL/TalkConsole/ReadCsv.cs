@@ -29,7 +29,7 @@ namespace USE.MaidPunpun.TalkConsoles
 
         void ReadCsv(string fp)
         {
-            List<string[]> vocab = new List<string[]>();
+            List<KeyValuePair<int, string[]>> vocab = new List<KeyValuePair<int, string[]>>();
 
             //1行が "優先順位,入力文字列,出力文字列"、そろっていない行は読み飛ばす
             using (StreamReader sr = new StreamReader(fp, Encoding.GetEncoding("SHIFT-JIS")))
@@ -41,15 +41,15 @@ namespace USE.MaidPunpun.TalkConsoles
                     string[] sData = sBuffer.Split(',');
                     if (sData.Length >= 3 && int.TryParse(sData[0], out priority))
                     {
-                        vocab.Add(sData);
+                        vocab.Add(new KeyValuePair<int, string[]>(priority, sData));
                     }
                 }
             }
 
             //優先順位の小さい順に並べる
-            vocab = vocab.OrderBy(v => int.Parse(v[0])).ToList();
-            Check = vocab.Select(v => v[1]).ToArray();
-            reMsg = vocab.Select(v => v[2]).ToArray();
+            vocab = vocab.OrderBy(v => v.Key).ToList();
+            Check = vocab.Select(v => v.Value[1]).ToArray();
+            reMsg = vocab.Select(v => v.Value[2]).ToArray();
         }
     }
 }
