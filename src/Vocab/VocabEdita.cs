@@ -101,9 +101,10 @@ namespace USE.MaidPunpun.Vocab
 		public void SaveCsv(string fp) {
 			StreamWriter sw = new StreamWriter(fp, false, Encoding.GetEncoding("SHIFT-JIS"));
 			
-			bool blnFlag = true;
 			for(int i = 0;i <= dgv.Rows.Count - 2;i++)
 			{
+				bool blnFlag = true;
+				string line = "";
 				for(int j = 0;j <= dgv.Columns.Count - 1;j++)
 				{
 					string buf = "";
@@ -120,13 +121,13 @@ namespace USE.MaidPunpun.Vocab
 						}
 						buf += ",";
 					}
-					sw.Write(buf);
+					line += buf;
 				}
 				if(!blnFlag)
 				{
-					break;
+					continue;
 				}
-				sw.Write("\n");
+				sw.Write(line + "\n");
 			}
 			sw.Close();
 		}

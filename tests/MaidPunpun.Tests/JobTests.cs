@@ -133,7 +133,7 @@ namespace MaidPunpun.Tests
         {
             string source = Path.Combine(dir, "source.vocab");
             string saved = Path.Combine(dir, "saved.vocab");
-            File.WriteAllText(source, "2,さようなら,またね。\n1,おはよう,おはようございます。\n", Encoding.GetEncoding("SHIFT-JIS"));
+            File.WriteAllText(source, "2,さようなら,またね。\n3,,空欄のある行\n1,おはよう,おはようございます。\n", Encoding.GetEncoding("SHIFT-JIS"));
             VocabEdita edita = new VocabEdita();
             edita.ReadCsv(source);
             edita.SaveCsv(saved);
