@@ -127,8 +127,8 @@ namespace USE.MaidPunpun.CustomizeForms
             for (int i = 0; i < LagBx.Length; i++)
             {
                 LagBx[i] = new NumericUpDown();
-                LagBx[i].Minimum = (decimal)0;
-                LagBx[i].Increment = (decimal)1;
+                LagBx[i].Minimum = 0;
+                LagBx[i].Increment = 1;
                 LagBx[i].DecimalPlaces = 0;
                 LagBx[i].Dock = DockStyle.Fill;
             }

@@ -148,10 +148,10 @@ namespace USE.MaidPunpun.Mail
             for (int i = 0; i < LagBx.Length; i++)
             {
                 LagBx[i] = new NumericUpDown();
-                LagBx[i].Minimum = (decimal)0;
-                LagBx[i].Increment = (decimal)1;
+                LagBx[i].Minimum = 0;
+                LagBx[i].Increment = 1;
                 LagBx[i].DecimalPlaces = 0;
-                LagBx[i].Value = (decimal)20;
+                LagBx[i].Value = 20;
                 LagBx[i].Dock = DockStyle.Fill;
             }
             Tab2Lb[0].Parent = tlp[1];

@@ -66,7 +66,7 @@ namespace USE.MaidPunpun.Profiles
                 }
                 catch (Exception message)
                 {
-                    Console.WriteLine("結果:{0}", message.Message.ToString());
+                    Console.WriteLine("結果:{0}", message.Message);
                     throw;
                 }
             }
