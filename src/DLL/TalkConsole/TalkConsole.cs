@@ -49,8 +49,7 @@ namespace USE.MaidPunpun.TalkConsoles
 
         public int TimeLag(int min, int max)//返答までの時間をランダムで設定する
         {
-            int tl = System.Environment.TickCount;
-            random = new Random(tl);
+            random = new Random(System.Environment.TickCount);
 
             int vl = random.Next(min * 1000, max * 1000);
 
