@@ -249,14 +249,14 @@ namespace USE.MaidPunpun.Mail
             Settings.Default.bMail = bCheck;
             try
             {
-                FileStream fsr = new FileStream("MaidPunpun.cfg", FileMode.OpenOrCreate, FileAccess.Write);
-                BinaryWriter br = new BinaryWriter(fsr);
+                FileStream fsw = new FileStream("MaidPunpun.cfg", FileMode.OpenOrCreate, FileAccess.Write);
+                BinaryWriter bw = new BinaryWriter(fsw);
 
                 string write = System.Convert.ToString(bCheck) + "/" + ID + "/" + To + "/"
                     + LagMin + "/" + LagMax + "/";
 
-                br.Write(write);
-                br.Close();
+                bw.Write(write);
+                bw.Close();
             }
             catch
             {
