@@ -53,7 +53,7 @@ namespace USE.MaidPunpun.MainForms
             miExit.Click += new EventHandler(miExit_Click);
             miExit.Shortcut = Shortcut.AltF4;
             miConfig.Click += new EventHandler(miConfig_Click);
-            miConfig.Shortcut = Shortcut.CtrlShiftC; ;
+            miConfig.Shortcut = Shortcut.CtrlShiftC;
             miEdit.Click += new EventHandler(miEdit_Click);
             miEdit.Shortcut = Shortcut.CtrlShiftE;
 
