@@ -187,10 +187,10 @@ namespace USE.MaidPunpun.CustomizeForms
                     maidProfile.TimeLagMax = (int)this.LagBx[1].Value;
                     maidProfile.TimeLagMin = (int)this.LagBx[0].Value;
                 }
-                catch (Exception message)
+                catch (Exception ex)
                 {
-                    Console.WriteLine(message.Message);
-                    MessageBox.Show("エラーが発生しました。\n" + message.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Console.WriteLine(ex.Message);
+                    MessageBox.Show("エラーが発生しました。\n" + ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     maidProfile.Load();//保存済みの設定に戻す
                 }
                 maidProfile.Save();

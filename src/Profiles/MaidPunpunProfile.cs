@@ -64,9 +64,9 @@ namespace USE.MaidPunpun.Profiles
                         throw new Exception("タイムラグの最大値より大きな値を代入しようとしました。");
                     }
                 }
-                catch (Exception message)
+                catch (Exception ex)
                 {
-                    Console.WriteLine("結果:{0}", message.Message);
+                    Console.WriteLine("結果:{0}", ex.Message);
                     throw;
                 }
             }
